@@ -13,8 +13,9 @@ public class BadPrizeLevel : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		// Effect appears after two seconds unless a tap cancels it first.
+		// Effect and continue text appear after two seconds unless a tap cancels them first.
 		Invoke("ShowEffect", 2f);
+		Invoke("ShowContinue", 2f);
 		foreach(var m in subModules)
 		{
 			var go = Instantiate(m) as GameObject;
@@ -28,7 +29,7 @@ public class BadPrizeLevel : MonoBehaviour
 	{
 		if (TouchTest.CheckTouchDown())
 		{
-			// Cancels the pending ShowEffect so it does not fire on a level being left.
+			// Cancels the pending ShowEffect and ShowContinue so they do not fire on a level being left.
 			CancelInvoke();
 			Finish();
 		}

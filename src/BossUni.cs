@@ -10,6 +10,7 @@ public class BossUni : Uni
     protected override void Start()
     {
         base.Start();
+        uniType = Type.Boss;
     }
 
     /// <summary>
@@ -51,7 +52,7 @@ public class BossUni : Uni
 
     public void Disappear()
     {
-
+        anchorAnimator.SetTrigger("Disappear");
     }
 
     /// <summary>

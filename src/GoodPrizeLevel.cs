@@ -12,6 +12,7 @@ public class GoodPrizeLevel : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
+        Invoke("ShowContinue", 2f);
         foreach (var module in subModules)
         {
             var instance = Instantiate(module) as GameObject;

@@ -27,7 +27,7 @@ public class Uni : MonoBehaviour
 		Boss
 	}
 
-	private Type uniType;
+	protected Type uniType;
 	public Type UniType
 	{
 		get
