@@ -131,7 +131,14 @@ public class Jobs
         var device = Play.Round();
         var platform = (PlayGamesPlatform)Social.Active;
         device.Do("camera back");
-        device.Wait(29.5f);
+        device.Wait(11);
+        var boss = Play.Find<BossUni>();
+        var pink = TempGameStats.SharedInstance.GetbustPink();
+        boss.Damage(int.MaxValue, 1, 0.5f, true);
+        Assert.Equal(pink, TempGameStats.SharedInstance.GetbustPink());
+        device.Wait(16);
+        Assert.False(boss.gameObject.activeSelf);
+        device.Wait(2.5f);
         GameLevel.sharedGameLevel().DefeatEnemy(Vector3.zero, 20000);
         device.Wait(8);
         Assert.Equal("Excellent", GoogleAnalyticsV3.getInstance().hits.Last(h => h.label != null).label);
