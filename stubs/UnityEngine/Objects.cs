@@ -6,7 +6,7 @@ using System.Linq;
 namespace UnityEngine
 {
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
+    public enum PrimitiveType { Cube, Quad }
 
     public class Object
     {
@@ -64,8 +64,6 @@ namespace UnityEngine
         public int layer;
         public Transform transform;
         bool active = true;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {
@@ -172,10 +170,9 @@ namespace UnityEngine
         public GameObject gameObject { get { return gameObject_; } internal set { gameObject_ = value; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+        public string tag { get { return gameObject.tag; } }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 
         public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }

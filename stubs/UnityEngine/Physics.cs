@@ -156,7 +156,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public float distance;
-        public Vector3 point;
         public Transform transform { get { return collider.transform; } }
     }
 
@@ -251,7 +250,7 @@ namespace UnityEngine
             foreach (var c in Live())
             {
                 float t = c.Hit(ray);
-                if (t >= 0 && t < hitInfo.distance) hitInfo = new RaycastHit { collider = c, distance = t, point = ray.origin + ray.direction * t };
+                if (t >= 0 && t < hitInfo.distance) hitInfo = new RaycastHit { collider = c, distance = t };
             }
             return hitInfo.collider != null;
         }
