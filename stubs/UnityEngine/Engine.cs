@@ -54,9 +54,10 @@ namespace UnityEngine
             }
         }
 
-        static MonoBehaviour[] Live(bool started)
+        /// <summary>The behaviours as they stand at the start of the phase, each checked again when its turn comes.</summary>
+        static IEnumerable<MonoBehaviour> Live(bool started)
         {
-            return all.OfType<MonoBehaviour>().Where(m => m.awoken && m.started == started && m.enabled && m.gameObject.activeInHierarchy).ToArray();
+            return all.OfType<MonoBehaviour>().ToArray().Where(m => m.awoken && !m.destroyed && m.started == started && m.enabled && m.gameObject.activeInHierarchy);
         }
 
         static void MouseEvents()
