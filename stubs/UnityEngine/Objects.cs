@@ -120,23 +120,27 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
-            bool received = false;
-            foreach (var c in components.OfType<MonoBehaviour>().ToArray())
-            {
-                received |= Engine.Call(c, methodName, value, true);
-            }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-            {
-                Debug.LogError("SendMessage " + methodName + " has no receiver! (" + name + ")");
-            }
+            Received(Receive(methodName, value), methodName, options);
         }
 
+        /// <summary>Sends to this object and each of its parents.</summary>
         public void SendMessageUpwards(string methodName, SendMessageOptions options)
         {
-            for (var t = transform; t != null; t = t.parent)
-            {
-                t.gameObject.SendMessage(methodName, null, SendMessageOptions.DontRequireReceiver);
-            }
+            bool received = false;
+            for (var t = transform; t != null; t = t.parent) received |= t.gameObject.Receive(methodName, null);
+            Received(received, methodName, options);
+        }
+
+        bool Receive(string methodName, object value)
+        {
+            bool received = false;
+            foreach (var c in components.OfType<MonoBehaviour>().ToArray()) received |= Engine.Call(c, methodName, value, true);
+            return received;
+        }
+
+        void Received(bool received, string methodName, SendMessageOptions options)
+        {
+            if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver! (" + name + ")");
         }
 
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
