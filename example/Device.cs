@@ -67,7 +67,7 @@ public class Device
         for (int i = 0; i < Math.Round(seconds / FrameTime); i++) Frame();
     }
 
-    public void Touch(float x, float y, bool held)
+    void Touch(float x, float y, bool held)
     {
         Input.mousePosition = new Vector3(x, y, 0);
         Input.held = held;

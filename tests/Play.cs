@@ -50,7 +50,6 @@ public static class Play
 
     public static int Sounds(string clip)
     {
-        var count = Engine.sounds.Count(s => s == clip);
-        return count;
+        return Engine.sounds.Count(s => s == clip);
     }
 }
