@@ -92,8 +92,8 @@ public class Fairy : MonoBehaviour, IReceiver {
 
 			// At the bound the heading turns a further 90 to 179 degrees, and restarting startTime
 			// restarts the turn and the MoveTime count.
-			if (Mathf.Abs(pos.x) >= awakePos.x + moveScale.x ||
-			    Mathf.Abs(pos.z) >= awakePos.z + moveScale.z) {
+			if (Mathf.Abs(pos.x - awakePos.x) >= moveScale.x ||
+			    Mathf.Abs(pos.z - awakePos.z) >= moveScale.z) {
 				baseAngle = targetAngle;
 				targetAngle += 90 + Random.Range(0, 90);
 				startTime = Time.time;

@@ -41,7 +41,7 @@ public class LandmarksController : MonoBehaviour
         int count = Client.RecognitionResult.LandmarkCount;
 
         // 指標オブジェクト群の描画
-        if (showFlag && count > 0)
+        if (showFlag)
         {
             // 不要な指標オブジェクトの非表示処理
             for (int i = count; i < landmarkList.Count; i++)

@@ -49,7 +49,7 @@ public class RandomSEEmitter : MonoBehaviour
         if (spendTime > step)
         {
             // 効果音を再生する
-            int index = (int)(Random.value * clips.Length);
+            int index = Random.Range(0, clips.Length);
             AudioSource.PlayClipAtPoint(clips[index], transform.position);
             
             // Each draw is offset by how far the last step differed from baseInterval. With

@@ -96,8 +96,8 @@ public class RegionPointController : MonoBehaviour
                         // stays one bomb per interval.
                         timeBuffer -= interval;
                         GameObject bomb = Instantiate( bombPrefab ) as GameObject;
-                        // Random.value is below one, so the index stays below the array length.
-                        Vector3 random_pos = face.MouthRegion[(int)( UnityEngine.Random.value * face.MouthRegion.Length )].Position;
+                        // The int Range excludes its maximum, so the index stays below the array length.
+                        Vector3 random_pos = face.MouthRegion[UnityEngine.Random.Range( 0, face.MouthRegion.Length )].Position;
                         random_pos.x *= aspect;
                         random_pos.z = Constants.StandardZ;
                         bomb.transform.position = random_pos;

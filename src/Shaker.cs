@@ -19,7 +19,7 @@ public class Shaker : MonoBehaviour
         var offset = Mathf.Sin(Time.time * Mathf.PI * 2f * freqency) * range;
         if (pulse ){
             // Pulse mode turns the sine into a square wave of plus or minus range.
-            offset = offset / Mathf.Abs(offset) * range;
+            offset = offset < 0 ? -range : range;
         }
         diff = axis * offset;
         transform.localPosition = pos + diff;

@@ -34,12 +34,12 @@ public class SubMenu : MonoBehaviour {
     }
 
     public void ShowTermDialog () {
-        TermsDialogManager.ShowTermsDialog(true);
         this.Hide();
+        TermsDialogManager.ShowTermsDialog(true);
     }
 
     public void ShowRegalDialog () {
-        TermsDialogManager.ShowRegalDialog();
         this.Hide();
+        TermsDialogManager.ShowRegalDialog();
     }
 }

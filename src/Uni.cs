@@ -142,7 +142,7 @@ public class Uni : MonoBehaviour
 		if (killParticlePrefab != null)
 		{
 			var obj = Instantiate(killParticlePrefab) as GameObject;
-			obj.transform.parent = transform;
+			obj.transform.parent = transform.parent;
 			obj.transform.position = new Vector3(transform.position.x, transform.position.y, Constants.EffectZ);
 			obj.transform.rotation = Quaternion.FromToRotation(obj.transform.up, new Vector3(-1, 0, 0));
 		}

@@ -39,7 +39,7 @@ public class Wall : MonoBehaviour
             mWallUpper.transform.position = Vector3.Lerp(mPosScrLeftUp, mPosScrRightUp, 0.5f);
 
             float mWidthScreen = mPosScrRightbottom.x - mPosScrLeftbottom.x; //画面の横幅
-            float mHeightScreen = mPosScrLeftbottom.y - mPosScrLeftUp.y; //画面の縦幅
+            float mHeightScreen = mPosScrLeftUp.y - mPosScrLeftbottom.y; //画面の縦幅
 
             // After the rotations below this becomes each wall's extent along the view axis, 200
             // world units.

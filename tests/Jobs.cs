@@ -94,6 +94,7 @@ public class Jobs
         Uni[] unis;
         while ((unis = Object.FindObjectsOfType(typeof(Uni)).Cast<Uni>().Where(u => u.RemainLife > 0 && !(u is BossUni)).ToArray()).Length < 3) device.Frame();
         var score = level.GetScore();
+        var killedAt = unis[0].transform.position;
         unis[0].Damage(int.MaxValue, 1, 0.5f, true);
         unis[1].Damage(int.MaxValue, 1, 0.5f, true);
         Assert.InRange(level.GetScore(), score + unis[0].score + 2 * unis[1].score - 1, score + unis[0].score + 2 * unis[1].score + 1);
@@ -106,6 +107,11 @@ public class Jobs
         Assert.True(stats.GetDamaged() > damaged);
         Assert.True(level.GetScore() < score);
         Assert.False(combo.activeSelf);
+        GameObject particle;
+        while ((particle = GameObject.Find("KillParticle(Clone)")) == null) device.Frame();
+        Assert.Equal(killedAt.x, particle.transform.position.x, 3);
+        Assert.Equal(killedAt.y, particle.transform.position.y, 3);
+        Assert.All(Object.FindObjectsOfType(typeof(MeshCollider)), c => Assert.True(((Collider)c).transform.localScale.y > 0));
 
         Engine.sounds.Clear();
         for (int i = 0; i < 4; i++) device.Do("tap 540 960");
@@ -176,8 +182,12 @@ public class Jobs
         device.Do("menu");
         device.Do("click TermsButton");
         Assert.Null(GameObject.Find("SubMenu"));
+        Assert.True(MenuUI.IsMenuVisible);
+        device.Do("dialog accept");
         device.Do("menu");
         device.Do("click LegalButton");
+        Assert.True(MenuUI.IsMenuVisible);
+        device.Do("dialog accept");
         Assert.Equal(new[] { "showTermsDialog(True)", "showRegalDialog()" }, AndroidJavaObject.calls.Skip(calls).Select(c => c.Split('.').Last()));
         device.Do("menu");
         device.Do("click MenuOutside");
@@ -219,6 +229,16 @@ public class Jobs
         Assert.Equal(0, house.localRotation.eulerAngles.y, 1);
         Assert.False(music.isPlaying);
         Assert.Equal(4, Object.FindObjectsOfType(typeof(Renderer)).Count(r => r.name == "Landmark(Clone)"));
+        device.Frame(() => Device.Client.RecognitionResult.LandmarkCount = 0);
+        Assert.All(Object.FindObjectsOfType(typeof(Renderer)).Where(r => r.name == "Landmark(Clone)"), r => Assert.Equal(Vector3.zero, ((Renderer)r).transform.localScale));
+
+        var fairy = GameObject.Find("Fairy").transform;
+        for (int i = 0; i < 3600; i++)
+        {
+            device.Frame();
+            Assert.InRange(fairy.position.x, -2.1f, 2.1f);
+            Assert.InRange(fairy.position.z, 0.9f, 5.1f);
+        }
     }
 
     [Fact]
