@@ -132,11 +132,10 @@ namespace UnityEngine
         public bool IsAlive() { return Time.time < end; }
     }
 
-    /// <summary>The legacy particle emitter: counts what it emitted.</summary>
+    /// <summary>The legacy particle emitter: nothing is drawn, so an emit leaves no trace.</summary>
     public class ParticleEmitter : Component
     {
-        public int emitted;
-        public void Emit() { emitted++; }
+        public void Emit() { }
     }
 
     public class Shader : Object
@@ -147,9 +146,8 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Shader shader;
         public Color color = Color.white;
-        public Material(Shader shader) { this.shader = shader; }
+        public Material(Shader shader) { }
     }
 
     public class MaterialPropertyBlock
