@@ -74,16 +74,16 @@ public class AchieveManager : MonoBehaviour
 		// The score is scaled down per tier with truncating integer division. A score of 249 adds
 		// 49, 24, 4 and 2. Scores under 5 add nothing to any tier.
 		scoreAchievements.Add ((value) => {
-			GPGManager.IncrementAchievement("YOUR_ACHIEVEMENT_ID_BEGINNER" ,(int)(value/5));
+			GPGManager.IncrementAchievement("YOUR_ACHIEVEMENT_ID_BEGINNER" ,value/5);
 		});
 		scoreAchievements.Add ((value) => {
-			GPGManager.IncrementAchievement("YOUR_ACHIEVEMENT_ID_SEMIPROFESSIONAL" ,(int)(value/10) );
+			GPGManager.IncrementAchievement("YOUR_ACHIEVEMENT_ID_SEMIPROFESSIONAL" ,value/10 );
 		});
 		scoreAchievements.Add ((value) => {
-			GPGManager.IncrementAchievement("YOUR_ACHIEVEMENT_ID_PROFESSIONAL" ,(int)(value/50));
+			GPGManager.IncrementAchievement("YOUR_ACHIEVEMENT_ID_PROFESSIONAL" ,value/50);
 		});
 		scoreAchievements.Add ((value) => {
-			GPGManager.IncrementAchievement("YOUR_ACHIEVEMENT_ID_WORLD_CLASS" ,(int)(value/100) );
+			GPGManager.IncrementAchievement("YOUR_ACHIEVEMENT_ID_WORLD_CLASS" ,value/100 );
 		});
 		pinkWonyAchievements.Add ((value) => {
 			GPGManager.IncrementAchievement("YOUR_ACHIEVEMENT_ID_PINK_WONY_DESTROYER",value);

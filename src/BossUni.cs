@@ -38,7 +38,7 @@ public class BossUni : Uni
 
         // Plays the damaged animation once remaining life falls under half; e.g. with life 50,
         // from 24 left.
-        if ((float)RemainLife / (float)life < 0.5f)
+        if ((float)RemainLife / life < 0.5f)
         {
             uniAnimator.SetTrigger("Damaged");
         }

@@ -67,7 +67,7 @@ public class RegionPointController : MonoBehaviour
         {
             face = effector.TargetFace;
             // Region points are multiplied by this ratio on x to fit the screen's aspect.
-            aspect = (float)Screen.width / (float)Screen.height;
+            aspect = (float)Screen.width / Screen.height;
             // Reset each frame so drawing region points starts filling the list from the first
             // object.
             totalCount = 0;

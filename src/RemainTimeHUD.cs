@@ -47,7 +47,7 @@ public class RemainTimeHUD : MonoBehaviour
     {
         // With pastRemainTime at 0, the next nonzero time is always redrawn.
         pastRemainTime = 0;
-        remainEffect.SetText("0" + string.Empty, false);
+        remainEffect.SetText("0", false);
     }
 
     public void SetRemainTime(float remainTime, float maxTime)
