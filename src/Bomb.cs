@@ -48,11 +48,8 @@ public class Bomb : MonoBehaviour
 
     private void UpdateTrackPos(float normalized)
     {
-        Vector3 force = gravity;
-
         float t = normalized * trackDuration;
-        Vector3 pos = startPos + force * t * t / 2 + initVel * t;
-        transform.position = pos;
+        transform.position = startPos + gravity * t * t / 2 + initVel * t;
 
     }
 

@@ -34,8 +34,7 @@ public class ComboManager : MonoBehaviour
         {
             combo = 20;
         }
-        float result = 1 * combo;
-        return result;
+        return combo;
     }
 
     public float Combo(Vector3 pos, float score)

@@ -46,7 +46,6 @@ public class ScoreViewNode : Node
     /// </summary>
     public void OnFadeOutEnd()
     {
-        var isBackMode = Camera.main.GetComponent<SonyMobile.AREffect.Theme.Unity.AREffectClient>().CameraId == 0;
         AudioSource.PlayClipAtPoint(drumSe, transform.position);
         GameObject preb = null;
         var score = GameLevel.sharedGameLevel().GetScore();
