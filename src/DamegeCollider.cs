@@ -14,13 +14,13 @@ public class DamegeCollider : MonoBehaviour
         BoxCollider collider = gameObject.AddComponent<BoxCollider>();
         collider.isTrigger = true;
 
-        Vector3 leftTop = camera.ViewportToWorldPoint(new Vector3(0, 0, Constants.StandardZ));
+        Vector3 leftBottom = camera.ViewportToWorldPoint(new Vector3(0, 0, Constants.StandardZ));
         // deadline is a viewport x fraction: 0.3 makes the zone cover the left 30% of the screen,
         // full height, at enemy depth.
-        Vector3 rightBottom = camera.ViewportToWorldPoint(new Vector3(deadline, 1, Constants.StandardZ));
+        Vector3 rightTop = camera.ViewportToWorldPoint(new Vector3(deadline, 1, Constants.StandardZ));
         // The added BoxCollider has unit size, so this scale alone sets the zone's extent.
-        transform.localScale = new Vector3(leftTop.x - rightBottom.x, leftTop.y - rightBottom.y, 1);
-        transform.position = (Vector3.Lerp(leftTop, rightBottom, 0.5f));
+        transform.localScale = new Vector3(leftBottom.x - rightTop.x, leftBottom.y - rightTop.y, 1);
+        transform.position = (Vector3.Lerp(leftBottom, rightTop, 0.5f));
 
         if (display)
         {

@@ -78,10 +78,10 @@ public class RegionPointController : MonoBehaviour
                 float mouthHeight, mouthWidth, mouthRatio;
                 // Points 0 and 4 of MouthRegion are taken as the height pair and points 2 and 6 as
                 // the width pair; MouthRegion needs at least seven points.
-                Vector2 pos1 = face.MouthRegion[0].Position - face.MouthRegion[4].Position;
-                mouthHeight = pos1.magnitude;
-                Vector2 pos2 = face.MouthRegion[2].Position - face.MouthRegion[6].Position;
-                mouthWidth = pos2.magnitude;
+                Vector2 heightVector = face.MouthRegion[0].Position - face.MouthRegion[4].Position;
+                mouthHeight = heightVector.magnitude;
+                Vector2 widthVector = face.MouthRegion[2].Position - face.MouthRegion[6].Position;
+                mouthWidth = widthVector.magnitude;
                 mouthRatio = mouthWidth / mouthHeight;
                 // The mouth counts as open when the ratio is outside 0.1 to 0.175; a height of
                 // zero gives infinity, which counts as open.

@@ -65,12 +65,12 @@ public class ScreenOverlayQuad : MonoBehaviour
 
 		// Top-left and bottom-right viewport corners, 0.1 beyond HUD depth like the timer HUD, so
 		// the quad covers the whole view.
-		var position = camera.ViewportToWorldPoint(new Vector3(0f, 1f, Constants.HudZ + 0.1f));
-		var position2 = camera.ViewportToWorldPoint(new Vector3(1f, 0f, Constants.HudZ + 0.1f));
+		var leftTop = camera.ViewportToWorldPoint(new Vector3(0f, 1f, Constants.HudZ + 0.1f));
+		var rightBottom = camera.ViewportToWorldPoint(new Vector3(1f, 0f, Constants.HudZ + 0.1f));
 
-		quad.localScale = new Vector3(position2.x - position.x, position2.y - position.y, 1f);
+		quad.localScale = new Vector3(rightBottom.x - leftTop.x, rightBottom.y - leftTop.y, 1f);
 		// The midpoint of the two corners centers the quad on screen.
-		quad.position = Vector3.Lerp(position, position2, 0.5f);
+		quad.position = Vector3.Lerp(leftTop, rightBottom, 0.5f);
 
         var material = new Material(Shader.Find("Transparent/VertexLit"));
 
